@@ -312,11 +312,14 @@ namespace TSconnector
         }
 
         /// <summary>
-        /// Builds a new, unused instance; neither number nor extenal is applied.
+        /// Marks the PBX extension of that number internal unless extenal is set, and saves it; an
+        /// unknown number throws.
         /// </summary>
         public void ChangeInternal(string number,bool extenal)
         {
-            Exts ext = new Exts();
+            Extension ext = (Extension)PhoneSystem.Root.GetDNByNumber(number);
+            ext.Internal = !extenal;
+            ext.Save();
         }
     }
 }
