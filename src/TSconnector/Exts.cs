@@ -312,13 +312,13 @@ namespace TSconnector
         }
 
         /// <summary>
-        /// Marks the PBX extension of that number internal unless extenal is set, and saves it; an
+        /// Marks the PBX extension of that number internal unless external is set, and saves it; an
         /// unknown number throws.
         /// </summary>
-        public void ChangeInternal(string number,bool extenal)
+        public void ChangeInternal(string number, bool external)
         {
             Extension ext = (Extension)PhoneSystem.Root.GetDNByNumber(number);
-            ext.Internal = !extenal;
+            ext.Internal = !external;
             ext.Save();
         }
     }
