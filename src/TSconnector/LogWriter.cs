@@ -25,7 +25,7 @@ namespace TSconnector
             }
             if (RuntimeInformation.IsOSPlatform(OSPlatform.Linux))
             {
-                filePath = m_exePath + "//TS_restrictions.log";
+                filePath = m_exePath + "/TS_restrictions.log";
             }
              
            
